@@ -20,6 +20,14 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Data
         public Dictionary<string, string> DeviceParameter { get; }
         public string DeviceDetails { get; }
 
+        /// <summary>
+        /// The result for an IP that was not probed further, such as one that does not answer ping.
+        /// </summary>
+        public AssetDiscoveryResult(string ip, string icmpReachability)
+            : this(ip, icmpReachability, null, null, null, null, null, null)
+        {
+        }
+
         public AssetDiscoveryResult(
             string ip,
             string icmpReachability,
