@@ -43,7 +43,7 @@ namespace Lextm.SharpSnmpLib
                 var rest = arc;
                 do
                 {
-                    groups.Push((byte)((rest & 0x7F) | (groups.Count > 0 ? 0x80 : 0)));
+                    groups.Push((byte)((rest & 0x7F) | (groups.Count > 0 ? 0x80u : 0u)));
                     rest >>= 7;
                 }
                 while (rest > 0);
