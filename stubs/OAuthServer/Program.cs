@@ -4,6 +4,7 @@
 // TokenLifetimeSeconds. /resource answers 401 without a live token it issued, else echoes the request.
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 using System.IO;
 using System.Security.Cryptography;
 using System.Threading.Tasks;
@@ -48,22 +49,17 @@ namespace OAuthServer
                 return Results.Json(reply(token, expires));
             };
 
-            app.MapPost("/oauth2/token", (HttpRequest request) => issue(request, (token, expires) => new
+            // OAuth2 and Keycloak replies differ only in the name of the refresh token's lifetime.
+            Func<string, Func<string, DateTimeOffset, object>> oauthReply = refreshLifetimeKey => (token, expires) => new Dictionary<string, object>
             {
-                token_type = "Bearer",
-                access_token = token,
-                expires_in = (int)lifetime.TotalSeconds,
-                refresh_token = Guid.NewGuid().ToString("N"),
-                refresh_token_expires_in = (int)lifetime.TotalSeconds * 2
-            }));
-            app.MapPost("/keycloak/token", (HttpRequest request) => issue(request, (token, expires) => new
-            {
-                token_type = "Bearer",
-                access_token = token,
-                expires_in = (int)lifetime.TotalSeconds,
-                refresh_token = Guid.NewGuid().ToString("N"),
-                refresh_expires_in = (int)lifetime.TotalSeconds * 2
-            }));
+                ["token_type"] = "Bearer",
+                ["access_token"] = token,
+                ["expires_in"] = (int)lifetime.TotalSeconds,
+                ["refresh_token"] = Guid.NewGuid().ToString("N"),
+                [refreshLifetimeKey] = (int)lifetime.TotalSeconds * 2
+            };
+            app.MapPost("/oauth2/token", (HttpRequest request) => issue(request, oauthReply("refresh_token_expires_in")));
+            app.MapPost("/keycloak/token", (HttpRequest request) => issue(request, oauthReply("refresh_expires_in")));
             app.MapPost("/gis/token", (HttpRequest request) => issue(request, (token, expires) => new
             {
                 token,
