@@ -91,6 +91,9 @@ namespace AssetDiscoveryAdapter.Tests
             Assert.Equal("Reachable", Text(result, "ICMP_Reachability"));
             Assert.Equal("Not Configured", Text(result, "OMNIA_Config"));
             Assert.Equal("False", Text(result, "ProtocolStatus"));
+
+            var acrossOctets = await Discover(service, "?ipRangeFrom=127.0.0.255&ipRangeTo=127.0.1.0");
+            Assert.Equal(new[] { "127.0.0.255", "127.0.1.0" }, acrossOctets.Select(r => Text(r, "IP")));
         }
 
         [Fact]
@@ -127,7 +130,9 @@ namespace AssetDiscoveryAdapter.Tests
             Assert.All(results, r => Assert.Equal("True", Text(r, "ProtocolStatus")));
             Assert.Equal("8", results[0].GetProperty("DeviceParameter").GetProperty("Max Sensor Zones").GetString());
             Assert.Equal("3600", results[1].GetProperty("DeviceParameter").GetProperty("Sign Maximum Width").GetString());
-            Assert.Equal("IP_ADDRESS=127.0.0.16;SNMP=1161;PROTOCOL_TYPE=NTCIP_1203", Text(results[1], "DeviceDetails"));
+            Assert.StartsWith("DeviceSensors: ", Text(results[0], "DeviceDetails"));
+            Assert.StartsWith("DMS Status: ShortErrorStatus=8224;", Text(results[1], "DeviceDetails"));
+            Assert.EndsWith("; IP_ADDRESS=127.0.0.16;SNMP=1161;PROTOCOL_TYPE=NTCIP_1203", Text(results[1], "DeviceDetails"));
         }
 
         [Fact]

@@ -12,6 +12,7 @@ using Braroro.Elvovia.TC.Libs.DataModels;
 using Braroro.Elvovia.TC.Libs.DataModels.Lib;
 using System.Net.NetworkInformation;
 using System.Net;
+using System.Buffers.Binary;
 using Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Data;
 using Braroro.Elvovia.Libs.DependencyInjection;
 using Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Snmp;
@@ -155,7 +156,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
                             ? string.Join("|", sensorZones.Select(z => $"Code:{z.Code},Period:{z.Period}"))
                             : string.Empty;
 
-                        dmsStatusNote = textDeviceParameters;
+                        dmsStatusNote = string.Join("; ", new[] { dmsStatusNote, textDeviceParameters }.Where(n => !string.IsNullOrWhiteSpace(n)));
                         if (!string.IsNullOrWhiteSpace(textSensorZones))
                         {
                             if (!string.IsNullOrWhiteSpace(dmsStatusNote))
@@ -347,9 +348,9 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
             var fromBytes = IPAddress.Parse(ipRangeFrom).GetAddressBytes();
             var toBytes = IPAddress.Parse(ipRangeTo).GetAddressBytes();
 
-            for (int i = fromBytes[3]; i <= toBytes[3]; i++)
+            for (long i = BinaryPrimitives.ReadUInt32BigEndian(fromBytes); i <= BinaryPrimitives.ReadUInt32BigEndian(toBytes); i++)
             {
-                ipList.Add($"{fromBytes[0]}.{fromBytes[1]}.{fromBytes[2]}.{i}");
+                ipList.Add($"{i >> 24 & 255}.{i >> 16 & 255}.{i >> 8 & 255}.{i & 255}");
             }
 
             return ipList;

@@ -49,11 +49,7 @@ namespace Braroro.Elvovia.TC.AssetDiscoveryAdapter.Snmp.SnmpModels
 
 
         public const string strOID_dmsGraphicMaxEntries = "1.3.6.1.4.1.1206.4.2.3.10.1.0";
-        /// <summary>
-        /// This value sits under branch 9.10, while every other graphic column below sits under
-        /// 10.6.1, so it cannot serve as a prefix for them.
-        /// </summary>
-        public const string strOID_dmsGraphicTable = "1.3.6.1.4.1.1206.4.2.3.9.10.6";
+        public const string strOID_dmsGraphicTable = "1.3.6.1.4.1.1206.4.2.3.10.6";
         public const string strOID_dmsGraphicBlockSize = "1.3.6.1.4.1.1206.4.2.3.10.5.0";
         public const string strOID_dmsGraphicStatus = "1.3.6.1.4.1.1206.4.2.3.10.6.1.10";
         public const string strOID_dmsGraphicType = "1.3.6.1.4.1.1206.4.2.3.10.6.1.6";

@@ -14,8 +14,8 @@ namespace Braroro.Elvovia.TC.AssetDiscoveryAdapter.Snmp.SnmpModels
         public const string dmsGraphicMaxSize = "1.3.6.1.4.1.1206.4.2.3.10.3.0";
         //1.3.6.1.4.1.1206.4.2.3.10.4.0 
         public const string availableGraphicMemory = "1.3.6.1.4.1.1206.4.2.3.10.4.0";
-        //1.3.6.1.4.1.1206.4.2.3.9.10.6 
-        public const string dmsGraphicTable = "1.3.6.1.4.1.1206.4.2.3.9.10.6";
+        //1.3.6.1.4.1.1206.4.2.3.10.6 
+        public const string dmsGraphicTable = "1.3.6.1.4.1.1206.4.2.3.10.6";
         //1.3.6.1.4.1.1206.4.2.3.10.5.0 
         public const string dmsGraphicBlockSize = "1.3.6.1.4.1.1206.4.2.3.10.5.0";
         //1.3.6.1.4.1.1206.4.2.3.10.6.1.10
