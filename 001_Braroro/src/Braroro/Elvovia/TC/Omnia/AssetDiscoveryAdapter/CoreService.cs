@@ -345,10 +345,10 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
                 return ipList;
             }
 
-            var fromBytes = IPAddress.Parse(ipRangeFrom).GetAddressBytes();
-            var toBytes = IPAddress.Parse(ipRangeTo).GetAddressBytes();
+            var from = BinaryPrimitives.ReadUInt32BigEndian(IPAddress.Parse(ipRangeFrom).GetAddressBytes());
+            var to = BinaryPrimitives.ReadUInt32BigEndian(IPAddress.Parse(ipRangeTo).GetAddressBytes());
 
-            for (long i = BinaryPrimitives.ReadUInt32BigEndian(fromBytes); i <= BinaryPrimitives.ReadUInt32BigEndian(toBytes); i++)
+            for (long i = from; i <= to; i++)
             {
                 ipList.Add($"{i >> 24 & 255}.{i >> 16 & 255}.{i >> 8 & 255}.{i & 255}");
             }
