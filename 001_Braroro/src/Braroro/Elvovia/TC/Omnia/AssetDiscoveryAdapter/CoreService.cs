@@ -35,23 +35,23 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
         private readonly IConnectionConfig connectionConfig;
         private readonly ISubsystemsConfig subSystemConfig;
 
-        public CoreService(IStatusMap _statusMap,
+        public CoreService(IStatusMap statusMap,
         IConnectionConfig connectionParameters,
         WorkerCache.IDetectorsCache detectorsCache,
         IAdapterConfig config,
-        INTCIP1203 _ntcip1203,
-        INTCIP1204 _ntcip1204,
-        INTCIP1209 _ntcip1209,
+        INTCIP1203 ntcip1203,
+        INTCIP1204 ntcip1204,
+        INTCIP1209 ntcip1209,
         IDependencyResolver dependencyResolver,
         ISubsystemsConfig subSystemConfig)
         {
-            this._statusMap = _statusMap ?? throw new ArgumentNullException(nameof(_statusMap));
+            this._statusMap = statusMap ?? throw new ArgumentNullException(nameof(statusMap));
             this.connectionConfig = connectionParameters ?? throw new ArgumentNullException(nameof(connectionParameters));
             this.detectorsCache = detectorsCache ?? throw new ArgumentNullException(nameof(detectorsCache));
             this.config = config ?? throw new ArgumentNullException(nameof(config));
-            this._ntcip1203 = _ntcip1203 ?? throw new ArgumentNullException(nameof(_ntcip1203));
-            this._ntcip1204 = _ntcip1204 ?? throw new ArgumentNullException(nameof(_ntcip1204));
-            this._ntcip1209 = _ntcip1209 ?? throw new ArgumentNullException(nameof(_ntcip1209));
+            this._ntcip1203 = ntcip1203 ?? throw new ArgumentNullException(nameof(ntcip1203));
+            this._ntcip1204 = ntcip1204 ?? throw new ArgumentNullException(nameof(ntcip1204));
+            this._ntcip1209 = ntcip1209 ?? throw new ArgumentNullException(nameof(ntcip1209));
             this.dependencyResolver = dependencyResolver ?? throw new ArgumentNullException(nameof(dependencyResolver));
             this.subSystemConfig = subSystemConfig ?? throw new ArgumentNullException(nameof(subSystemConfig));
         }
@@ -112,7 +112,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
                     if (detectionUnit != null)
                     {
                         var snmpClient = CreateSnmpClient(connectionConfig);
-                        switch (this.GetSubSystemNameByDevcieSystemUid(currentAsset.SystemUid.ToUpperInvariant()).Replace(" ", String.Empty).ToUpperInvariant())
+                        switch (this.GetSubSystemNameByDeviceSystemUid(currentAsset.SystemUid.ToUpperInvariant()).Replace(" ", String.Empty).ToUpperInvariant())
                         {
                             case "DMS":
                                 messageSignStatus1203 = snmpClient.Get1203SystemStatus();
@@ -168,7 +168,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
 
 
                         var stringStatus = isUp ? "True" : "False";
-                        results.Add(new AssetDiscoveryResult(ip, "Reachable", "Configured", this.GetSubSystemNameByDevcieSystemUid(detectionUnit.SystemUid), protocolType, stringStatus, deviceParameters, dmsStatusNote));
+                        results.Add(new AssetDiscoveryResult(ip, "Reachable", "Configured", this.GetSubSystemNameByDeviceSystemUid(detectionUnit.SystemUid), protocolType, stringStatus, deviceParameters, dmsStatusNote));
                         continue;
                     }
                     else
@@ -194,7 +194,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
             string detectedProtocol = null;
             string subSystem = null;
             var protocolStatus = "No match"; // Default to "No match" if nothing succeeds
-            var dviceDetails = "";
+            var deviceDetails = "";
             Dictionary<string, string> deviceParameters = null;
             var failedAttemptNotes = new List<string>();
             var allConfigs = new List<IConnectionConfig> {
@@ -242,27 +242,27 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
                         // get device parameters if protocol is matching
                         if (checkResult)
                         {
-                            dviceDetails = string.Empty;
+                            deviceDetails = string.Empty;
                             if (connConfig is Ntcip1203ConnectionConfig)
                             {
                                 detectedProtocol = "NTCIP1203";
                                 subSystem = "NTCIP_1203";
                                 deviceParameters = await _ntcip1203.GetParametersValues(snmpClient, ip);
-                                dviceDetails = this._ntcip1203.GetDmsStatusNotes(snmpClient, ip);
+                                deviceDetails = this._ntcip1203.GetDmsStatusNotes(snmpClient, ip);
                             }
                             else if (connConfig is Ntcip1204ConnectionConfig)
                             {
                                 detectedProtocol = "NTCIP1204";
                                 subSystem = "NTCIP_1204";
                                 deviceParameters = await _ntcip1204.GetParametersValues(snmpClient, ip);
-                                dviceDetails = "DeviceParams: " + await _ntcip1204.GetDeviceParameters(snmpClient, ip);
+                                deviceDetails = "DeviceParams: " + await _ntcip1204.GetDeviceParameters(snmpClient, ip);
                             }
                             else if (connConfig is Ntcip1209ConnectionConfig)
                             {
                                 detectedProtocol = "NTCIP1209";
                                 subSystem = "NTCIP_1209";
                                 deviceParameters = await _ntcip1209.GetParametersValues(snmpClient, ip);
-                                dviceDetails = await _ntcip1209.GetParametersDetails(snmpClient, ip);
+                                deviceDetails = await _ntcip1209.GetParametersDetails(snmpClient, ip);
                             }
                         }
 
@@ -293,7 +293,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
             }
 
             var stringStatus = protocolStatus == "OK" ? "True" : "False";
-            results.Add(new AssetDiscoveryResult(ip, "Reachable", "Not Configured", detectedProtocol, subSystem, stringStatus, deviceParameters, dviceDetails));
+            results.Add(new AssetDiscoveryResult(ip, "Reachable", "Not Configured", detectedProtocol, subSystem, stringStatus, deviceParameters, deviceDetails));
         }
 
         private ISnmpLextmClientNtcip CreateSnmpClient(ISnmpClientLextmConfiguration connectionConfig)
@@ -306,7 +306,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter
                 new SnmpClientNtcip(new CircuitBreakerConfiguration(),connectionConfig);
         }
 
-        private string GetSubSystemNameByDevcieSystemUid(string systemUid)
+        private string GetSubSystemNameByDeviceSystemUid(string systemUid)
         {
             if (this.subSystemConfig?.SubsystemConfig != null && this.subSystemConfig.SubsystemConfig.Any())
             {
