@@ -5,6 +5,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
     using System.Linq;
     using System.Net;
     using System.Threading.Tasks;
+    using Braroro.Elvovia.TC.AssetDiscoveryAdapter.Snmp.SnmpModels;
     using Braroro.Elvovia.TC.Libs.Abstractions.Logging;
     using Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Snmp;
     using Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Snmp.Enums;
@@ -64,18 +65,18 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
        public string GetDmsStatusNotes(ISnmpLextmClientNtcip snmpClient, string ip)
         {
             // List of OIDs to retrieve:
-            // - shortErrorStatus: 1.3.6.1.4.1.1206.4.2.3.9.7.1
-            // - dmsBrightness.dmsBrightnessStatus.dmsBrightnessControlMode: 1.3.6.1.4.1.1206.4.2.3.7.1.0
-            // - dmsCurrentBrightLevel: 1.3.6.1.4.1.1206.4.2.3.7.6.0
-            // - dmsManualBrightLevel: 1.3.6.1.4.1.1206.4.2.3.7.5.0
+            // - shortErrorStatus
+            // - dmsIllumControl (brightness control mode)
+            // - dmsIllumManLevel (manual brightness level)
+            // - dmsIllumBrightLevelStatus (current brightness level)
             // - CabTemp: 1.3.6.1.4.1.1206.4.2.6.7.3.1.5.3.1
             var oidsToGet = new List<string>
             {
-                "1.3.6.1.4.1.1206.4.2.3.9.7.1.0",
-                "1.3.6.1.4.1.1206.4.2.3.7.1.0",
-                "1.3.6.1.4.1.1206.4.2.3.7.6.0",
-                "1.3.6.1.4.1.1206.4.2.3.7.5.0",
-                "1.3.6.1.4.1.1206.4.2.6.7.3.1.5.3.1"
+                Mibs.strOID_shortErrorStatus,
+                Mibs.strOID_dmsIllumControl,
+                Mibs.strOID_dmsIllumManLevel,
+                Mibs.strOID_dmsIllumBrightLevelStatus,
+                OIDLibrary.auxIOv2PortValue
             };
 
             // IPAddress.Parse throws on a host name or malformed address, and this happens before
@@ -120,7 +121,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             }
 
             // Parse the shortErrorStatus value
-            if (!results.ContainsKey("1.3.6.1.4.1.1206.4.2.3.9.7.1.0"))
+            if (!results.ContainsKey(Mibs.strOID_shortErrorStatus))
             {
                 return "DMS Status: ShortErrorStatus not available";
             }
@@ -128,7 +129,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             // shortErrorStatus is the only required value; without it, or if it is not an integer,
             // the method returns early and skips every flag.
             int shortErrorStatusInt = 0;
-            if (!int.TryParse(results["1.3.6.1.4.1.1206.4.2.3.9.7.1.0"], out shortErrorStatusInt))
+            if (!int.TryParse(results[Mibs.strOID_shortErrorStatus], out shortErrorStatusInt))
             {
                 return "DMS Status: Unable to parse short error status";
             }
@@ -153,40 +154,40 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             // Parse brightness control mode value.
             // dmsBrightnessControlMode: 2 = auto, anything else = manual.
             int ctrlMode = 0;
-            if (results.ContainsKey("1.3.6.1.4.1.1206.4.2.3.7.1.0"))
+            if (results.ContainsKey(Mibs.strOID_dmsIllumControl))
             {
-                int.TryParse(results["1.3.6.1.4.1.1206.4.2.3.7.1.0"], out ctrlMode);
+                int.TryParse(results[Mibs.strOID_dmsIllumControl], out ctrlMode);
             }
 
             // Unified logic for BrightnessAutoMode and Brightness values:
             // - If brightnessMode is 2 (auto mode), then:
-            //      BrightnessAutoMode = 1 and Brightness comes from dMSManualBrightLevel
+            //      BrightnessAutoMode = 1 and Brightness comes from dmsIllumBrightLevelStatus
             // - Otherwise (manual mode):
-            //      BrightnessAutoMode = 0 and Brightness comes from dMSCurrentBrightLevel
+            //      BrightnessAutoMode = 0 and Brightness comes from dmsIllumManLevel
             int brightnessAutoMode = 0;
             int brightnessValue = 0;
-            int tempBrightness = 0;
-            int tempManualBrightness = 0;
+            int manualBrightness = 0;
+            int brightLevelStatus = 0;
             // A missing or unparsable brightness value leaves the level at 0, so a reported
             // Brightness=0 may mean "not read" rather than dark.
-            int.TryParse(results.ContainsKey("1.3.6.1.4.1.1206.4.2.3.7.6.0") ? results["1.3.6.1.4.1.1206.4.2.3.7.6.0"] : "0", out tempBrightness);
-            int.TryParse(results.ContainsKey("1.3.6.1.4.1.1206.4.2.3.7.5.0") ? results["1.3.6.1.4.1.1206.4.2.3.7.5.0"] : "0", out tempManualBrightness);
-            // Only a mode value of 2 selects the manual level; a missing or unparsable mode stays
-            // 0 and falls through to the current level.
+            int.TryParse(results.ContainsKey(Mibs.strOID_dmsIllumManLevel) ? results[Mibs.strOID_dmsIllumManLevel] : "0", out manualBrightness);
+            int.TryParse(results.ContainsKey(Mibs.strOID_dmsIllumBrightLevelStatus) ? results[Mibs.strOID_dmsIllumBrightLevelStatus] : "0", out brightLevelStatus);
+            // Only a mode value of 2 selects the current level; a missing or unparsable mode stays
+            // 0 and falls through to the manual level.
             if (ctrlMode == 2)
             {
                 brightnessAutoMode = 1;
-                brightnessValue = tempManualBrightness;
+                brightnessValue = brightLevelStatus;
             }
             else
             {
                 brightnessAutoMode = 0;
-                brightnessValue = tempBrightness;
+                brightnessValue = manualBrightness;
             }
                   
             // Parse heating status (CabTemp: 1.3.6.1.4.1.1206.4.2.6.7.3.1.5.3.1)
             int cabTemp = 0;
-            int.TryParse(results.ContainsKey("1.3.6.1.4.1.1206.4.2.6.7.3.1.5.3.1") ? results["1.3.6.1.4.1.1206.4.2.6.7.3.1.5.3.1"] : "0", out cabTemp);
+            int.TryParse(results.ContainsKey(OIDLibrary.auxIOv2PortValue) ? results[OIDLibrary.auxIOv2PortValue] : "0", out cabTemp);
 
             // Heating is reported as on only when the cabinet temperature value is exactly 12; any
             // other reading, including a missing one, gives "0".
@@ -219,9 +220,9 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             // Both objects are read as single scalars with the .0 instance suffix.
             var oidsToGet = new List<string>
             {
-                "1.3.6.1.4.1.1206.4.2.3.2.3.0",  // Sign Height
+                Mibs.strOID_getSignMaxHeight,
 
-                "1.3.6.1.4.1.1206.4.2.3.2.4.0",  // Sign Width
+                Mibs.strOID_getSignMaxWidth,
             };
 
             var endpoint = new IPEndPoint(IPAddress.Parse(snmpClient.GetHost()), snmpClient.GetPort());
@@ -266,8 +267,8 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             // Map OID to human readable names
             var oidToFriendlyName = new Dictionary<string, string>
             {
-                { "1.3.6.1.4.1.1206.4.2.3.2.3.0", "Sign Maximum Height" },
-                { "1.3.6.1.4.1.1206.4.2.3.2.4.0", "Sign Maximum Width" },
+                { Mibs.strOID_getSignMaxHeight, "Sign Maximum Height" },
+                { Mibs.strOID_getSignMaxWidth, "Sign Maximum Width" },
             };
 
             // Map values using friendly names where available
