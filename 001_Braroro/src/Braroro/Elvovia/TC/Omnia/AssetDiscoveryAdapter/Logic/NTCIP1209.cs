@@ -96,22 +96,19 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             // Detectors and count come from one zone read so the two fields in the details string
             // agree.
             var (detectors, count) = await GetDeviceParametersList(snmpClient, ip);
-            int timeout = snmpClient.GetTimeout();
-            int port = snmpClient.GetPort();
             // The trailing "|" after the detector list and the "Empty" placeholders form a fixed
             // key=value; layout that readers of DeviceDetails parse, so keep the key order and
             // separators.
-            string detailsStr = $"SensorZones={count};" +
+            return $"SensorZones={count};" +
                                 $"Detectors={detectors}|;" +
-                                $"CommunicationsTimeout={timeout};" +
+                                $"CommunicationsTimeout={snmpClient.GetTimeout()};" +
                                 "DisabledDiagnosticStatusValidation=Empty;" +
                                 $"SubSystemId=Empty;" +
                                 $"AreaId=Empty;" +
                                 $"IP_ADDRESS={ip};" +
                                 $"PROTOCOL_TYPE=NTCIP_1209;" +
-                                $"SNMP={port};" +
+                                $"SNMP={snmpClient.GetPort()};" +
                                 "AssetTag=Empty";
-            return detailsStr;
         }
 
         /// <summary>
@@ -123,11 +120,9 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
 
             // A null zone list gives "Unknown"; an empty list gives an empty string, not
             // "Unknown".
-            string result = (sensorZones == null)
+            return (sensorZones == null)
                 ? "Unknown"
                 : string.Join(";", sensorZones.Select(z => z.ToString()));
-
-            return result ?? "Unknown";
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
                 return (null, null);
             }
 
-            ISnmpClientLextmConfiguration snmpClientConfig = asset.GetAssetConnection(config);
-            return (asset, snmpClientConfig);
+            return (asset, asset.GetAssetConnection(config));
         }
 
         public static (Asset, ISnmpClientLextmConfiguration)[] GetNtcip1203DetectionUnits(
@@ -82,7 +81,7 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
             int maxRepetitions,
             VersionCode version)
         {
-            var client = new SnmpClientLextmConfiguration
+            return new SnmpClientLextmConfiguration
             {
                 Host = ip,
                 Port = port,
@@ -92,7 +91,6 @@ namespace Braroro.Elvovia.TC.Omnia.AssetDiscoveryAdapter.Logic
                 Retry = retry,
                 MaxRepetitions = maxRepetitions
             };
-            return client;
         }
 
         /// <summary>
