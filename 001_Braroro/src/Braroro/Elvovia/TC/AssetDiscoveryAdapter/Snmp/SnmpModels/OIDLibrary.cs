@@ -52,7 +52,7 @@ namespace Braroro.Elvovia.TC.AssetDiscoveryAdapter.Snmp.SnmpModels
         //.1.3.6.1.4.1.1206.4.2.3.5.8.1.5
         public const string dmsMessageCRC = ".1.3.6.1.4.1.1206.4.2.3.5.8.1.5";
         //.1.3.6.1.4.1.1206.4.2.3.5.8.1.6
-        public const string dmsMessgeBeacon = ".1.3.6.1.4.1.1206.4.2.3.5.8.1.6";
+        public const string dmsMessageBeacon = ".1.3.6.1.4.1.1206.4.2.3.5.8.1.6";
         //.1.3.6.1.4.1.1206.4.2.3.5.8.1.7
         public const string dmsMessagePixelService = ".1.3.6.1.4.1.1206.4.2.3.5.8.1.7";
         //1.3.6.1.4.1.1206.4.2.3.5.8.1.8
