@@ -13,7 +13,6 @@ namespace Braroro.Elvovia.TC.Libs.Abstractions.Hosting
     /// <typeparam name="T">The service's own factory.</typeparam>
     public abstract class DependencyFactoryBase<T> where T : DependencyFactoryBase<T>, new()
     {
-        private readonly object initializeLock = new object();
         private IServiceCollection services;
         private IConfiguration configuration;
 
@@ -27,12 +26,9 @@ namespace Braroro.Elvovia.TC.Libs.Abstractions.Hosting
         /// </summary>
         public void Initialize(IServiceCollection services, IConfiguration configuration)
         {
-            lock (this.initializeLock)
-            {
-                this.services = services;
-                this.configuration = configuration;
-                this.OnInitialize();
-            }
+            this.services = services;
+            this.configuration = configuration;
+            this.OnInitialize();
         }
 
         /// <summary>
