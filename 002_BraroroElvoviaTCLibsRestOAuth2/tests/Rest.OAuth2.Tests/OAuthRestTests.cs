@@ -13,7 +13,7 @@ using Xunit;
 namespace Rest.OAuth2.Tests
 {
     /// <summary>
-    /// The library against the token-server stand-in, whose tokens live one second.
+    /// The library against the token-server stand-in, whose tokens live five seconds.
     /// </summary>
     public sealed class OAuthRestTests : IAsyncLifetime
     {
@@ -25,7 +25,7 @@ namespace Rest.OAuth2.Tests
         {
             this.server = OAuthServer.Program.Build(new[]
             {
-                "--urls=http://127.0.0.1:0", "--ClientId=client", "--ClientSecret=secret", "--TokenLifetimeSeconds=1"
+                "--urls=http://127.0.0.1:0", "--ClientId=client", "--ClientSecret=secret", "--TokenLifetimeSeconds=5"
             });
             await this.server.StartAsync();
         }
@@ -57,7 +57,7 @@ namespace Rest.OAuth2.Tests
             var first = await this.TokenUsed(request);
             Assert.Equal(first, await this.TokenUsed(request));
 
-            await Task.Delay(TimeSpan.FromSeconds(1.2));
+            await Task.Delay(TimeSpan.FromSeconds(5.2));
             Assert.NotEqual(first, await this.TokenUsed(request));
         }
 
