@@ -52,6 +52,11 @@ namespace AssetDiscoveryAdapter.Tests
         public async Task Start_LogsCompletion_AndAgainOnEachTimerTick()
         {
             using var service = Start(("AssetDiscovery:Timer:Interval", "00:00:01"));
+            for (var wait = 0; wait < 50 && Completions(service) < 1; wait++)
+            {
+                await Task.Delay(100);
+            }
+
             Assert.Equal(1, Completions(service));
             for (var wait = 0; wait < 50 && Completions(service) < 2; wait++)
             {
